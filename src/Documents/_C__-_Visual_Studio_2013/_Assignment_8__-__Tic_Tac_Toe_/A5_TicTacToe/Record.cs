@@ -28,6 +28,8 @@ namespace A5_TicTacToe
                 return form_TicTacToe.Gamemodes.HARD;
             else if (gm == form_TicTacToe.Gamemodes.IMPOSSIBLE.ToString())
                 return form_TicTacToe.Gamemodes.IMPOSSIBLE;
+            else if (gm == form_TicTacToe.Gamemodes.VERSUS.ToString())
+                return form_TicTacToe.Gamemodes.VERSUS;
             else
                 return form_TicTacToe.Gamemodes.NONE;
         }
