@@ -69,6 +69,7 @@ namespace A5_TicTacToe
 
         private void PlayMove(int cell)
         {
+            // Marks the cell for the player whose turn it is.
             _Board[cell] = _Turn;
             btn_Cells[cell].Text = _Turn == 1 ? "X" : "O";
 
