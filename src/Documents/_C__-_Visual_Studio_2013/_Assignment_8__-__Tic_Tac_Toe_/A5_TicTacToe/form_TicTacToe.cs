@@ -95,7 +95,7 @@ namespace A5_TicTacToe
         internal static int GetWinner(int[] board)
         {
             // Gets 1 or 2 for three in a row, 0 for a full board, -1 while the game goes on.
-            for (int i = 0; i < 24; i += 3)
+            for (int i = 0; i < _Lines.Length; i += 3)
             {
                 if (board[_Lines[i]] != 0 && board[_Lines[i]] == board[_Lines[i + 1]] && board[_Lines[i]] == board[_Lines[i + 2]])
                     return board[_Lines[i]];
