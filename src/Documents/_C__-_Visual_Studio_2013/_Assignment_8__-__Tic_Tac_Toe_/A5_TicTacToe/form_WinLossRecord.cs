@@ -31,7 +31,7 @@ namespace A5_TicTacToe
             // Controls resizing.
             lst_WinLoss.Size = new Size(ClientSize.Width, ClientSize.Height - 32);
             txt_Losses.Location = new Point(ClientSize.Width - txt_Losses.Width, txt_Losses.Location.Y);
-            txt_Ties.Location = new Point(ClientSize.Width / 2 - txt_Losses.Width / 2, txt_Ties.Location.Y);
+            txt_Ties.Location = new Point(ClientSize.Width / 2 - txt_Ties.Width / 2, txt_Ties.Location.Y);
         }
 
         public void UpdateRecord(List<Record> winLossList)
